@@ -402,15 +402,15 @@ public class Clickmove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Input runs in fixed steps, so kickFrames counts physics steps. Only the iPhone player and
-	/// the Windows editor are handled; elsewhere no kick happens.
+	/// Input runs in fixed steps, so kickFrames counts physics steps. Touches are read on the
+	/// iPhone player and Android, the mouse in the Windows editor; elsewhere no kick happens.
 	/// </summary>
 	void FixedUpdate (){
 		if (!mn.canStart) {
 			return;
 		}
 
-		if(Application.platform == RuntimePlatform.IPhonePlayer){
+		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android){
 			touchMode();
 		}else if(Application.platform == RuntimePlatform.WindowsEditor){
 			mouseMode();

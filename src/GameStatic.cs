@@ -5,6 +5,13 @@ using UnityEngine;
 /// </summary>
 public static class GameStatic {
 
+	public const int MODE_TIMED = 1;
+	public const int MODE_WALL = 2;
+	public const int MODE_TOUR = 3;
+	public const int MODE_ONESHOT = 4;
+	public const int MODE_OVER = 6;
+	public const int MODE_BREAKPASS = 7;
+
 	public static float[] MULTIPLE_CHANCE = new float[]{40f ,25f };
 	public static float TIME_BONUS_CHANCE = 0.3f;
 

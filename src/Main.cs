@@ -86,6 +86,10 @@ public class Main : MonoBehaviour {
 				currGm = Camera.main.gameObject.AddComponent("Mode_Wall") as Mode_Wall;
 		break;
 		case GameStatic.MODE_ONESHOT:
+				// While a race is on, the one-shot game is the online one.
+				if (RaceManager.Instance != null)
+					currGm = Camera.main.gameObject.AddComponent("Mode_Online") as Mode_Online;
+				else
 				currGm = Camera.main.gameObject.AddComponent("Mode_Oneshot") as Mode_Oneshot;
 		break;
 		default:

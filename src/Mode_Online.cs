@@ -77,7 +77,7 @@ public class Mode_Online : GameModeBasic , IGameMode
 		score = 0;
 		newShot();
 		currLevel = 1;
-		isFinished = false;
+		mIsFinished = false;
 		oppScore = 0;
 		oppLevel = 1;
 		isOppFinished = false;
@@ -124,11 +124,11 @@ public class Mode_Online : GameModeBasic , IGameMode
 		InvokeRepeating("timeCount",1.0f,1.0f);
 	}
 	public void gameEnd() {
-        if (isFinished) return;
+        if (mIsFinished) return;
 		isCounting =false;
 		CancelInvoke("timeCount");
 
-        isFinished = true;
+        mIsFinished = true;
 		SyncMessanger(gameObject);
         GameManager.GetInstance().lastMode = GameManager.GetInstance().currMode;
 		if (isOppFinished)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A received type byte is turned into decimal text and compared against these values.
+/// A received type byte is read as its character and compared against these values.
 /// </summary>
 public class MsgState
 {

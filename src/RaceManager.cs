@@ -35,8 +35,7 @@ public class RaceManager : RealTimeMultiplayerListener{
 	}
 
 	/// <summary>
-	/// Sends FINISH once the online game is finished, otherwise UPDATE, with score and level as
-	/// text.
+	/// Sends FINISH once the online game is finished, otherwise UPDATE, with score and level.
 	/// </summary>
 	private void evtListener (GameObject g) {
 		Mode_Online shortGame = g.GetComponent<Mode_Online>();
@@ -106,7 +105,7 @@ public class RaceManager : RealTimeMultiplayerListener{
 	}
 	
 	public void SendMsg(string type, string[] msg) {
-		byte[] payload = new byte[] {byte.Parse(type), byte.Parse(msg.ToString())};
+		byte[] payload = new byte[] {(byte)type[0], (byte)int.Parse(msg[0]), (byte)int.Parse(msg[1])};
 			
 		PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true,payload);
 	}
@@ -143,17 +142,16 @@ public class RaceManager : RealTimeMultiplayerListener{
 		if(shortGame == null){
 			return;
 		}
-		// Expected layout: byte 0 is the type, byte 1 the score (0 to 255), byte 2 the player key.
-		// Shorter messages are ignored.
+		// Expected layout: byte 0 is the type's character, byte 1 the score (0 to 255), byte 2 the
+		// level. Shorter messages are ignored.
 		if(data == null || data.Length < 3){
 			return;
 		}
-		string type = data[0].ToString();
+		string type = ((char)data[0]).ToString();
 		int score = data[1];
-		string opponentId = data[2].ToString();
 
-		// Scores are keyed by byte 2 as decimal text, not by senderId.
-		mRaceScore[opponentId] = score;
+		// Scores are kept per sender.
+		mRaceScore[senderId] = score;
 		if(type == MsgState.FINISH){
 			Mode_Online self =Camera.main.GetComponent<Mode_Online>();
 			// A FINISH from our own id marks us finished; from anyone else, it marks the opponent.
@@ -161,6 +159,11 @@ public class RaceManager : RealTimeMultiplayerListener{
 				self.GetIsFinished = true;
 			}else{
 				self.GetOppIsFinished = true;
+				// A player waiting for the opponent (mode 8) now gets the summary.
+				if(GameManager.GetInstance().currMode == GameManager.WAITING){
+					GameManager.GetInstance().currMode = GameStatic.MODE_OVER;
+					GameObject.Find("HUDRoot/HUD").GetComponent<HUDController>().OnSummary();
+				}
 			}
 		}
 		

@@ -8,7 +8,9 @@ public	class WebRequestTest {
 	const string const_url = "http://192.168.25.139/1.txt";
 	public static string  GetRemoteVal()	{
 
-		HttpWebRequest objWebRequest =(HttpWebRequest)WebRequest.Create(const_url);
+		// A setting may point it at another address.
+		string url = System.Environment.GetEnvironmentVariable("REMOTE_VAL_URL") ?? const_url;
+		HttpWebRequest objWebRequest =(HttpWebRequest)WebRequest.Create(url);
 		
 		//Set Properties 
 		objWebRequest.Timeout = 2000;		
