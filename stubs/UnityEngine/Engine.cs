@@ -89,6 +89,7 @@ namespace UnityEngine {
 			Application.platform = RuntimePlatform.WindowsEditor;
 			Screen.width = 480;
 			Screen.height = 800;
+			GUI.lastLabel = null;
 		}
 
 		static Engine() {
@@ -288,7 +289,7 @@ namespace UnityEngine {
 	}
 
 	public static class GUI {
-		static string lastLabel;
+		internal static string lastLabel;
 
 		public static void Label(Rect position, string text) {
 			if (text != lastLabel)
