@@ -151,6 +151,7 @@ public class UIMain : MonoBehaviour {
                 hidePopup();
                 isStarting = true;
 				MonoBehaviour.print("auto accept & start");
+				GameManager.GetInstance().currMode = 4;
 				startGame();
 
 
