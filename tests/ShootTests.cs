@@ -1,7 +1,10 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class ShootTests : Play {
+	const string board = "ScoreBoard/Label";
+
 	[Fact]
 	public void AStraightSwipeKicksAndScores() {
 		Main mn = Ready();
@@ -16,5 +19,113 @@ public class ShootTests : Play {
 		Assert.Equal(10, mn.currGm.GetScore());
 		Do("run 1.1");
 		Assert.Equal("", Label("ScoreBoard/Label"));
+	}
+
+	[Fact]
+	public void AWideSwipeMissesAndTheNextShotComesASecondLater() {
+		Main mn = Ready();
+		Do(Wide, "run 0.2");
+		Assert.Equal("MISS", Label(board));
+		Assert.True(Logged("Sound: miss"));
+		Do("run 0.8");
+		Assert.Equal("MISS", Label(board));
+		Do("run 0.3");
+		Assert.Equal("", Label(board));
+		Assert.Equal(Vector3.zero, mn.ball.rigidbody.velocity);
+	}
+
+	// The keeper crouches until about 0.7 s after the block.
+	[Theory]
+	[InlineData(RuntimePlatform.WindowsEditor)]
+	[InlineData(RuntimePlatform.Android)]
+	public void ATapStartsTheNextShotOnceTheKeepersAnimationIsOver(RuntimePlatform platform) {
+		Ready(-1, platform);
+		Do(AtKeeper, "run 1.8", "tap 240 400");
+		Assert.Equal("MISS", Label(board));
+		Do("run 0.7", "tap 240 400");
+		Assert.Equal("", Label(board));
+	}
+
+	[Fact]
+	public void OnAndroidASwipeKicks() {
+		Ready(-1, RuntimePlatform.Android);
+		Do(Straight, "run 2.2");
+		Assert.True(Logged("Sound: kicks"));
+		Assert.Equal("10", Label(board));
+	}
+
+	// Level 1 ends at LevelController.parseLevel's 350 points; the level-up comes with the next shot.
+	[Theory]
+	[InlineData(339, 1)]
+	[InlineData(340, 2)]
+	public void PassingTheLevelThresholdLevelsUp(int score, int level) {
+		Main mn = Ready();
+		((GameModeBasic)mn.currGm).score = score;
+		Do(Straight, "run 3.3");
+		Assert.Equal(level.ToString(), Label("HUDRoot/HUD/Anchor_TR/TRLabel"));
+		Assert.Equal(level > 1, Active("HUDRoot/HUD/LevelUp"));
+		Assert.Equal(level, Engine.Find("keeper").GetComponent<goalKeeper>().difficulty);
+	}
+
+	[Fact]
+	public void AShotIntoTheKeeperIsBlocked() {
+		Ready();
+		Do(AtKeeper, "run 1.8");
+		Assert.Equal("MISS", Label(board));
+		Assert.True(Logged("Sound: blocks"));
+		Assert.True(Engine.Find("keeper/blockMark").renderer.enabled);
+	}
+
+	[Fact]
+	public void TheKeeperDivesAndSlidesTowardABallToHisSide() {
+		Ready();
+		GameObject keeper = Engine.Find("keeper");
+		Do("swipe 240 100 255 400 0.1", "run 2");
+		Assert.Equal("right", keeper.animation.clip.name);
+		Assert.InRange(keeper.transform.position.x, 0.2f, 1f);
+	}
+
+	[Fact]
+	public void AHitOnTheFrameMarksACross() {
+		Ready();
+		Do("swipe 240 100 240 500 0.1", "run 2");
+		Assert.Equal("MISS", Label(board));
+		Assert.False(Logged("Sound: blocks"));
+		Assert.True(Engine.Find("keeper/blockMark").renderer.enabled);
+	}
+
+	[Fact]
+	public void AGoalMarksTheCrossWhereItWentIn() {
+		Ready();
+		Do(Straight, "run 1.8");
+		GameObject mark = Engine.Find("goalDoor/Cross/mark");
+		Assert.True(mark.renderer.enabled);
+		Assert.Equal(0f, mark.transform.position.x, 2);
+		Assert.InRange(mark.transform.position.y, 4.5f, 5f);
+		Assert.Equal(19.4f, mark.transform.position.z, 3);
+	}
+
+	// Wall mode stands getWallNum's players, the others getNormalWallNum's (none below level 3).
+	[Theory]
+	[InlineData(-1, 1, 0)]
+	[InlineData(GameStatic.MODE_WALL, 1, 1)]
+	[InlineData(GameStatic.MODE_WALL, 3, 2)]
+	public void WallPlayersStandPerLevelAndModeAndHopWhenTheBallComesNear(int mode, int level, int standing) {
+		Main mn = Ready(mode);
+		mn.currGm.AddLevel(level - 1);
+		Do(Wide, "run 1.3");
+		wallPlayer wall = Engine.Find("wall").GetComponent<wallPlayer>();
+		GameObject[] players = (GameObject[])typeof(wallPlayer).GetField("members", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wall);
+		GameObject[] up = System.Array.FindAll(players, p => p.activeSelf);
+		Assert.Equal(standing, up.Length);
+		foreach (GameObject p in up) {
+			p.transform.position = mn.ball.transform.position + new Vector3(0f, 0f, 12f);
+			Assert.False(p.animation.isPlaying);
+		}
+		Do(Straight, "run 0.6");
+		foreach (GameObject p in up) {
+			Assert.True(p.animation.isPlaying);
+			Assert.StartsWith("hop", p.animation.clip.name);
+		}
 	}
 }
