@@ -1,7 +1,6 @@
 // Part of the plain stand-in for the game engine's scripting API:
 // value types (vectors, rotations, colours, rays) and math helpers.
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 	public struct Vector2 {
@@ -13,34 +12,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public float magnitude { get { return MathF.Sqrt(x * x + y * y); } }
-
-		public static Vector2 operator +(Vector2 a, Vector2 b) {
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-		public static Vector2 operator -(Vector2 a, Vector2 b) {
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-		public static Vector2 operator -(Vector2 a) {
-			return new Vector2(-a.x, -a.y);
-		}
-		public static Vector2 operator *(Vector2 a, float d) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-		public static Vector2 operator *(float d, Vector2 a) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-		public static Vector2 operator /(Vector2 a, float d) {
-			return new Vector2(a.x / d, a.y / d);
-		}
-		public static bool operator ==(Vector2 a, Vector2 b) {
-			float dx = a.x - b.x, dy = a.y - b.y;
-			return dx * dx + dy * dy < 1e-10f;
-		}
-		public static bool operator !=(Vector2 a, Vector2 b) {
-			return !(a == b);
-		}
-
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0f);
 		}
@@ -48,12 +19,6 @@ namespace UnityEngine {
 			return new Vector2(v.x, v.y);
 		}
 
-		public override bool Equals(object o) {
-			return o is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
-		}
-		public override int GetHashCode() {
-			return HashCode.Combine(x, y);
-		}
 	}
 
 	public struct Vector3 {
@@ -64,7 +29,6 @@ namespace UnityEngine {
 			this.y = y;
 			this.z = z;
 		}
-		public Vector3(float x, float y) : this(x, y, 0f) { }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -153,10 +117,6 @@ namespace UnityEngine {
 				MathF.Max(a.z, b.z));
 		}
 
-		public override string ToString() {
-			return "(" + Mathf.F1(x) + ", " + Mathf.F1(y) + ", "
-				+ Mathf.F1(z) + ")";
-		}
 	}
 
 	public struct Quaternion {
@@ -266,63 +226,12 @@ namespace UnityEngine {
 				ka * a.w + kb * b.w));
 		}
 
-		public static Quaternion Euler(float x, float y, float z) {
-			float hx = x * Mathf.Deg2Rad * 0.5f;
-			float hy = y * Mathf.Deg2Rad * 0.5f;
-			float hz = z * Mathf.Deg2Rad * 0.5f;
-			Quaternion qx = new Quaternion(MathF.Sin(hx), 0f, 0f, MathF.Cos(hx));
-			Quaternion qy = new Quaternion(0f, MathF.Sin(hy), 0f, MathF.Cos(hy));
-			Quaternion qz = new Quaternion(0f, 0f, MathF.Sin(hz), MathF.Cos(hz));
-			// applied to a vector: first z, then x, then y
-			return qy * qx * qz;
-		}
-
-		public Vector3 eulerAngles {
-			get {
-				// entries of the rotation matrix (row, column)
-				float m02 = 2f * (x * z + w * y);
-				float m10 = 2f * (x * y + w * z);
-				float m11 = 1f - 2f * (x * x + z * z);
-				float m12 = 2f * (y * z - w * x);
-				float m22 = 1f - 2f * (x * x + y * y);
-				float ax = MathF.Asin(Mathf.Clamp(-m12, -1f, 1f));
-				float ay, az;
-				if (MathF.Abs(m12) < 0.99999f) {
-					ay = MathF.Atan2(m02, m22);
-					az = MathF.Atan2(m10, m11);
-				} else {
-					float m00 = 1f - 2f * (y * y + z * z);
-					float m20 = 2f * (x * z - w * y);
-					ay = MathF.Atan2(-m20, m00);
-					az = 0f;
-				}
-				return new Vector3(Wrap360(ax * Mathf.Rad2Deg),
-					Wrap360(ay * Mathf.Rad2Deg), Wrap360(az * Mathf.Rad2Deg));
-			}
-		}
-
-		public static Quaternion Inverse(Quaternion q) {
-			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-			if (n < 1e-20f) return q;
-			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-		}
-
 		static Quaternion Normalize(Quaternion q) {
 			float n = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			if (n < 1e-10f) return identity;
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
-		static float Wrap360(float a) {
-			a %= 360f;
-			if (a < 0f) a += 360f;
-			return a >= 360f ? 0f : a;
-		}
-
-		public override string ToString() {
-			return "(" + Mathf.F1(x) + ", " + Mathf.F1(y) + ", "
-				+ Mathf.F1(z) + ", " + Mathf.F1(w) + ")";
-		}
 	}
 
 	public struct Color {
@@ -338,30 +247,9 @@ namespace UnityEngine {
 
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f); } }
 		public static Color yellow {
 			get { return new Color(1f, 0.92f, 0.016f, 1f); }
-		}
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-
-		public static bool operator ==(Color p, Color q) {
-			float dr = p.r - q.r, dg = p.g - q.g;
-			float db = p.b - q.b, da = p.a - q.a;
-			return dr * dr + dg * dg + db * db + da * da < 1e-10f;
-		}
-		public static bool operator !=(Color p, Color q) {
-			return !(p == q);
-		}
-
-		public override bool Equals(object o) {
-			return o is Color c && r.Equals(c.r) && g.Equals(c.g)
-				&& b.Equals(c.b) && a.Equals(c.a);
-		}
-		public override int GetHashCode() {
-			return HashCode.Combine(r, g, b, a);
 		}
 	}
 
@@ -390,44 +278,25 @@ namespace UnityEngine {
 			set { dir = value.normalized; }
 		}
 
-		public Vector3 GetPoint(float distance) {
-			return origin + dir * distance;
-		}
 	}
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
-		public Vector3 normal;
 	}
 
 	public static class Mathf {
 		public const float PI = MathF.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
-		public const float Deg2Rad = MathF.PI / 180f;
-		public const float Rad2Deg = 180f / MathF.PI;
 
 		public static float Abs(float f) { return MathF.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return MathF.Sin(f); }
-		public static float Cos(float f) { return MathF.Cos(f); }
 		public static float Tan(float f) { return MathF.Tan(f); }
 		public static float Asin(float f) { return MathF.Asin(f); }
 		public static float Acos(float f) { return MathF.Acos(f); }
 		public static float Atan(float f) { return MathF.Atan(f); }
-		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
-		public static float Sqrt(float f) { return MathF.Sqrt(f); }
-		public static float Pow(float f, float p) { return MathF.Pow(f, p); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 
 		public static float Clamp(float v, float min, float max) {
-			return v < min ? min : (v > max ? max : v);
-		}
-		public static int Clamp(int v, int min, int max) {
 			return v < min ? min : (v > max ? max : v);
 		}
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
@@ -435,20 +304,7 @@ namespace UnityEngine {
 			return a + (b - a) * Clamp01(t);
 		}
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-		public static float Round(float f) { return MathF.Round(f); }
-		public static float Floor(float f) { return MathF.Floor(f); }
-		public static float Ceil(float f) { return MathF.Ceiling(f); }
-		public static int RoundToInt(float f) { return (int)MathF.Round(f); }
-		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
 
-		public static bool Approximately(float a, float b) {
-			float tol = Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-			return Abs(b - a) < tol;
-		}
-
-		internal static string F1(float f) {
-			return f.ToString("F1", CultureInfo.InvariantCulture);
-		}
 	}
 
 	public static class Random {
