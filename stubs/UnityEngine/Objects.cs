@@ -276,7 +276,6 @@ namespace UnityEngine {
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
 		public Animation animation { get { return go.animation; } }
 		public Renderer renderer { get { return go.renderer; } }
@@ -350,12 +349,6 @@ namespace UnityEngine {
 		}
 
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
 
 		// A child path; inactive children are found too.
 		public Transform Find(string path) {

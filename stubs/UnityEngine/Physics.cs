@@ -22,7 +22,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool isTrigger;
-		public bool enabled { get; set; } = true;
 		public Vector3 center;
 
 		internal Vector3 worldCenter { get { return transform.position + center; } }
@@ -51,8 +50,6 @@ namespace UnityEngine {
 		Vector3 v;
 		internal bool sleeping;
 		public float mass = 1f;
-		public bool useGravity = true;
-		public bool isKinematic;
 		public Vector3 angularVelocity;
 		public CollisionDetectionMode collisionDetectionMode;
 
@@ -122,7 +119,8 @@ namespace UnityEngine {
 			return found;
 		}
 
-		// Depth and normal (pointing from b to a) of the overlap of a with b, if they touch.
+		// Depth and normal (pointing from b to a) of the overlap of a with b, if they touch: a
+		// sphere with a sphere or a box.
 		static bool overlap(Collider a, Collider b, out Vector3 normal, out float depth) {
 			normal = Vector3.zero;
 			depth = 0f;
@@ -156,23 +154,18 @@ namespace UnityEngine {
 					normal = -normal;
 				return depth >= 0f;
 			}
-			Vector3 gap = a.extents + b.extents - new Vector3(Mathf.Abs(a.worldCenter.x - b.worldCenter.x), Mathf.Abs(a.worldCenter.y - b.worldCenter.y), Mathf.Abs(a.worldCenter.z - b.worldCenter.z));
-			depth = Mathf.Min(gap.x, Mathf.Min(gap.y, gap.z));
-			normal = gap.x == depth ? new Vector3(Mathf.Sign(a.worldCenter.x - b.worldCenter.x), 0f, 0f) : gap.y == depth ? new Vector3(0f, Mathf.Sign(a.worldCenter.y - b.worldCenter.y), 0f) : new Vector3(0f, 0f, Mathf.Sign(a.worldCenter.z - b.worldCenter.z));
-			return depth >= 0f;
+			return false;
 		}
 
 		internal static void step(float dt) {
 			List<Rigidbody> bodies = live<Rigidbody>();
 			foreach (Rigidbody rb in bodies) {
-				if (rb.sleeping || rb.isKinematic)
+				if (rb.sleeping)
 					continue;
-				if (rb.useGravity)
-					rb.velocity += gravity * dt;
+				rb.velocity += gravity * dt;
 				rb.position += rb.velocity * dt;
 			}
 			List<Collider> colliders = live<Collider>();
-			colliders.RemoveAll(c => !c.enabled);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
 			foreach (Rigidbody rb in bodies) {
