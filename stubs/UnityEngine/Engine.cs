@@ -54,10 +54,11 @@ namespace UnityEngine {
 
 		// Builds the scene with Awake held back, then wakes every active component in order.
 		public static void LoadScene(string name) {
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects.ToArray()) {
 				go.destroyed = true;
-			foreach (MonoBehaviour b in behaviours)
-				b.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+			}
 			objects.Clear();
 			behaviours.Clear();
 			invokes.Clear();
