@@ -18,7 +18,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2(Vector3 v) {
 			return new Vector2(v.x, v.y);
 		}
-
 	}
 
 	public struct Vector3 {
@@ -116,7 +115,6 @@ namespace UnityEngine {
 			return new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y),
 				MathF.Max(a.z, b.z));
 		}
-
 	}
 
 	public struct Quaternion {
@@ -231,7 +229,6 @@ namespace UnityEngine {
 			if (n < 1e-10f) return identity;
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
-
 	}
 
 	public struct Color {
@@ -277,7 +274,6 @@ namespace UnityEngine {
 			get { return dir; }
 			set { dir = value.normalized; }
 		}
-
 	}
 
 	public struct RaycastHit {
@@ -304,7 +300,6 @@ namespace UnityEngine {
 			return a + (b - a) * Clamp01(t);
 		}
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
 	}
 
 	public static class Random {

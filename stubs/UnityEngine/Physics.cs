@@ -22,9 +22,8 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool isTrigger;
-		public Vector3 center;
 
-		internal Vector3 worldCenter { get { return transform.position + center; } }
+		internal Vector3 worldCenter { get { return transform.position; } }
 		internal virtual Vector3 extents { get { return Vector3.zero; } }
 
 		public Vector3 ClosestPointOnBounds(Vector3 position) {
