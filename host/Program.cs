@@ -121,7 +121,8 @@ public static class Program {
 		}
 	}
 
-	// PATH, whether the object is active, and its label's text or its sprite's name.
+	// PATH, whether the object is active, its label's text or its sprite's name, its world position,
+	// and the clip its animation is playing.
 	public static string Show(string path) {
 		GameObject go = Engine.Find(path);
 		if (go == null)
@@ -133,6 +134,11 @@ public static class Program {
 			s += " \"" + label.text + "\"";
 		else if (sprite != null)
 			s += " " + sprite.spriteName;
+		Vector3 at = go.transform.position;
+		s += string.Format(CultureInfo.InvariantCulture, " at {0:0.00} {1:0.00} {2:0.00}", at.x, at.y, at.z);
+		Animation anim = go.GetComponent<Animation>();
+		if (anim != null && anim.isPlaying)
+			s += " playing " + anim.clip.name;
 		return s;
 	}
 }

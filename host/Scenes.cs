@@ -74,17 +74,19 @@ public static class Scenes {
 
 		GameObject goalDoor = obj("goalDoor", null, 0f, 0f, 20f);
 		obj("Box02", goalDoor);
-		GameObject cross = box(obj("Cross", goalDoor, 0f, 2.5f, -0.6f), 10f, 5f, 0.6f, true);
+		// The mouth is 17 wide and 6 high; the goal line's trigger lies behind the posts' plane, so
+		// a ball meets the keeper and every bonus before it scores.
+		GameObject cross = box(obj("Cross", goalDoor, 0f, 3f, 0f), 17f, 6f, 0.5f, true);
 		crossGenerator goalCg = cross.AddComponent<crossGenerator>();
 		goalCg.crossPf = mark("mark", cross);
 		goalCg.crossBlock = mark("blockMark", cross);
-		GameObject goal = box(obj("goal", goalDoor, 0f, 2.5f, -0.5f, typeof(goalShoot)), 10f, 5f, 1f, true);
+		GameObject goal = box(obj("goal", goalDoor, 0f, 3f, 0.5f, typeof(goalShoot)), 17f, 6f, 1f, true);
 		goal.AddComponent<goalHandler>().ball = ball;
-		box(obj("postL", goalDoor, -5.25f, 2.75f, 0f, typeof(FrameCollider)), 0.5f, 5.5f, 0.5f, false);
-		box(obj("postR", goalDoor, 5.25f, 2.75f, 0f, typeof(FrameCollider)), 0.5f, 5.5f, 0.5f, false);
-		box(obj("bar", goalDoor, 0f, 5.25f, 0f, typeof(FrameCollider)), 11f, 0.5f, 0.5f, false);
+		box(obj("postL", goalDoor, -8.75f, 3.25f, 0f, typeof(FrameCollider)), 0.5f, 6.5f, 0.5f, false);
+		box(obj("postR", goalDoor, 8.75f, 3.25f, 0f, typeof(FrameCollider)), 0.5f, 6.5f, 0.5f, false);
+		box(obj("bar", goalDoor, 0f, 6.25f, 0f, typeof(FrameCollider)), 18f, 0.5f, 0.5f, false);
 
-		GameObject keeper = obj("keeper", null, 0f, 0f, 19f, typeof(Animation));
+		GameObject keeper = obj("keeper", null, 0f, 0f, 17f, typeof(Animation));
 		keeper.tag = "keeper";
 		goalKeeper gk = keeper.AddComponent<goalKeeper>();
 		gk.ball = ball.transform;
@@ -96,8 +98,8 @@ public static class Scenes {
 		box(obj("body", keeper, 0f, 1.5f, 0f, typeof(keeperCollision)), 1.6f, 3f, 0.6f, false).tag = "keeper";
 
 		GameObject hit = obj("ArcadeHittest", null, typeof(InitScoreHitCheck));
-		box(obj("a3", hit, -4f, 4f, 19.4f, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
-		box(obj("b3", hit, 4f, 4f, 19.4f, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
+		box(obj("a3", hit, -6.5f, 4.5f, 18f, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
+		box(obj("b3", hit, 6.5f, 4.5f, 18f, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
 
 		GameObject wall = obj("wall", null, 0f, 0f, 10f);
 		wallPlayer wp = wall.AddComponent<wallPlayer>();
@@ -106,22 +108,23 @@ public static class Scenes {
 		((GameObject)wp.PlayerPrefabs[1]).SetActive(false);
 
 		GameObject limit = obj("padLimit", null);
-		obj("TL", limit, -4f, 4.5f, 18.8f);
-		obj("TR", limit, 4f, 4.5f, 18.8f);
-		obj("BL", limit, -4f, 1.5f, 18.8f);
-		obj("BR", limit, 4f, 1.5f, 18.8f);
-		GameObject multiplys = obj("multiplys", null, 0f, 3f, 18.8f);
+		obj("TL", limit, -6f, 4.5f, 18f);
+		obj("TR", limit, 6f, 4.5f, 18f);
+		obj("BL", limit, -6f, 1.5f, 18f);
+		obj("BR", limit, 6f, 1.5f, 18f);
+		GameObject multiplys = obj("multiplys", null, 0f, 3f, 18f);
 		multipadMover mm = multiplys.AddComponent<multipadMover>();
 		mm.limitObj = limit;
 		mm.hasChild = true;
 		box(obj("x5", multiplys, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
 		box(obj("x10", multiplys, typeof(MeshRenderer)), 2f, 2f, 0.4f, true);
 		obj("Label", multiplys, typeof(UILabel));
-		GameObject timeBonus = obj("TimeBonus", null, 0f, 3f, 18.6f);
+		GameObject timeBonus = obj("TimeBonus", null, 0f, 3f, 18f);
 		timeBonus.AddComponent<multipadMover>().limitObj = limit;
 		box(obj("bonus", timeBonus, typeof(MeshRenderer), typeof(OnTimeBonus)), 1.5f, 1.5f, 0.4f, true);
-		GameObject board = obj("TargetBoard", null, 0f, 2.5f, 19.2f);
-		board.AddComponent<TargetMover>().distance = 10f;
+		// reset puts the board 3 to 6 to either side: all of it inside the mouth.
+		GameObject board = obj("TargetBoard", null, 0f, 2.5f, 18.4f);
+		board.AddComponent<TargetMover>().distance = 6f;
 		box(obj("back", board, 0f, 0f, 0.4f, typeof(MeshRenderer)), 4f, 4f, 0.2f, true);
 		box(obj("middle", board, 0f, 0f, 0.2f, typeof(MeshRenderer)), 2.5f, 2.5f, 0.2f, true);
 		box(obj("front", board, typeof(MeshRenderer)), 1f, 1f, 0.2f, true);

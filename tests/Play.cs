@@ -57,6 +57,13 @@ public abstract class Play : IDisposable {
 	protected const string Wide = "swipe 240 100 470 700";
 	protected const string AtKeeper = "swipe 240 100 240 420";
 
+	// A swipe that curves the ball to about X across the mouth where the bonuses stand: the game
+	// aims a straight swipe near the middle, and each pixel of sideways drift adds about 0.35.
+	protected string Aim(Main mn, float x, int height) {
+		float drift = (x - 0.18f * mn.ball.transform.position.x) / 0.35f;
+		return "swipe 240 100 " + (240f + drift).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + height + " 0.1";
+	}
+
 	protected string Label(string path) {
 		return Engine.Find(path).GetComponent<UILabel>().text;
 	}

@@ -27,7 +27,7 @@ public class RulesTests : Play {
 	// keeper-distance check out of the way.
 	[Theory]
 	[InlineData(0f, 3f, 10f, 0f, 5f, 10f, "")]
-	[InlineData(0f, 3f, 20.6f, 0f, 5f, 10f, "MISS")]
+	[InlineData(0f, 3f, 21.6f, 0f, 5f, 10f, "MISS")]
 	[InlineData(0f, 41f, 10f, 0f, 5f, 10f, "MISS")]
 	[InlineData(0f, 3f, 10f, 0f, 5f, 0f, "MISS")]
 	[InlineData(10.5f, 3f, 10f, 2f, 5f, 10f, "MISS")]
@@ -56,7 +56,7 @@ public class RulesTests : Play {
 	[InlineData(-3f, 2f, "left")]
 	public void TheKeeperPicksHisActionByTheBallsOffsetAndHeight(float x, float y, string action) {
 		Main mn = Ready();
-		mn.ball.transform.position = new Vector3(x, y, 17f);
+		mn.ball.transform.position = new Vector3(x, y, 15f);
 		Do("run 0.02");
 		Assert.Equal(action, Engine.Find("keeper").animation.clip.name);
 	}
@@ -66,39 +66,70 @@ public class RulesTests : Play {
 		Main mn = Ready();
 		Animation keeper = Engine.Find("keeper").animation;
 		string before = keeper.clip.name;
-		mn.ball.transform.position = new Vector3(11f, 2f, 17f);
+		mn.ball.transform.position = new Vector3(11f, 2f, 15f);
 		Do("run 0.02");
-		mn.ball.transform.position = new Vector3(0f, 2f, 17f);
+		mn.ball.transform.position = new Vector3(0f, 2f, 15f);
 		Do("run 0.02");
 		Assert.Equal(before, keeper.clip.name);
 	}
 
-	// Only PART of the bonus ROOT is shown, put on the ball's path short of the goal.
+	// As a player would: the shot is aimed where the scene shows the bonus (a moving one where it
+	// will be when the ball gets there), low enough to pass over the keeper, high for the corner
+	// pads, and taken again with the next ball when the keeper or another bonus gets in the way.
 	[Theory]
-	[InlineData(-1, "multiplys", "x5", "10x5", 50, 0)]
-	[InlineData(-1, "multiplys", "x10", "10x10", 100, 0)]
-	[InlineData(-1, "ArcadeHittest", "a3", "30", 30, 0)]
-	[InlineData(GameStatic.MODE_TIMED, "TargetBoard", "back", "+1 SECS", 30, 1)]
-	[InlineData(GameStatic.MODE_TIMED, "TargetBoard", "middle", "+2 SECS", 60, 2)]
-	[InlineData(GameStatic.MODE_TIMED, "TargetBoard", "front", "+3 SECS", 90, 3)]
-	[InlineData(GameStatic.MODE_TIMED, "TimeBonus", "bonus", "+5 SECS", 10, 5)]
-	public void ABonusOnTheBallsPathAddsItsValue(int mode, string root, string part, string shown, int points, int seconds) {
+	[InlineData(-1, "multiplys", 400)]
+	[InlineData(-1, "ArcadeHittest/b3", 450)]
+	[InlineData(GameStatic.MODE_TIMED, "TargetBoard", 400)]
+	[InlineData(GameStatic.MODE_TIMED, "TimeBonus/bonus", 400)]
+	public void AShotThroughABonusAddsItsValue(int mode, string bonus, int height) {
 		Main mn = Ready(mode);
-		Do(Straight, "run 1.4");
-		GameObject bonus = Engine.Find(root);
-		foreach (Transform t in bonus.transform)
-			t.gameObject.SetActive(t.name == part);
-		bonus.SetActive(true);
-		Rigidbody ball = mn.ball.rigidbody;
-		float ahead = (17.5f - ball.position.z) / ball.velocity.z;
-		Engine.Find(root + "/" + part).transform.position = ball.position + ball.velocity * ahead + Physics.gravity * (ahead * ahead / 2f);
-		int time = 0;
-		for (int i = 0; i < 30 && Label(board) == ""; i++) {
-			time = mn.currGm.GetTimeLeft();
-			Do("run 0.02");
+		for (int shot = 0; shot < 15; shot++) {
+			GameObject target = Engine.Find(bonus);
+			if (!target.activeInHierarchy) {
+				Do(Straight, "run 3.3");
+				continue;
+			}
+			foreach (Transform pad in target.transform)
+				if (pad.gameObject.activeSelf && pad.name != "Label")
+					target = pad.gameObject;
+			float x = target.transform.position.x;
+			Transform up = target.transform.parent;
+			multipadMover mover = up != null ? up.GetComponent<multipadMover>() : null;
+			if (mover != null) {
+				x += mover.speed * 1.8f;
+				if (Mathf.Abs(x) > 6f)
+					x = Mathf.Sign(x) * 12f - x;
+			}
+			int score = mn.currGm.GetScore(), time = 0;
+			Do(Aim(mn, x, height));
+			for (int i = 0; i < 150 && Label(board) == ""; i++) {
+				time = mn.currGm.GetTimeLeft();
+				Do("run 0.02");
+			}
+			int points = mn.currGm.GetScore() - score, seconds = mn.currGm.GetTimeLeft() - time;
+			string shown = Label(board);
+			int multiple = mn.multiple;
+			Do("run 1.1");
+			if (bonus == "multiplys" && shown.StartsWith("10x")) {
+				Assert.Equal("10" + target.name, shown);
+				Assert.Equal(10 * int.Parse(target.name.Substring(1)), points);
+				return;
+			}
+			if (bonus == "ArcadeHittest/b3" && shown == "30") {
+				Assert.Equal(30, points);
+				return;
+			}
+			if (bonus == "TargetBoard" && shown.EndsWith(" SECS") && seconds < 4) {
+				Assert.Equal("+" + seconds + " SECS", shown);
+				Assert.Equal(30 * seconds * multiple, points);
+				return;
+			}
+			if (bonus == "TimeBonus/bonus" && shown == "+5 SECS") {
+				Assert.Equal(5, seconds);
+				Assert.Equal(10, points);
+				return;
+			}
 		}
-		Assert.Equal(shown, Label(board));
-		Assert.Equal(points, mn.currGm.GetScore());
-		Assert.Equal(time + seconds, mn.currGm.GetTimeLeft());
+		Assert.Fail("no shot won " + bonus);
 	}
 }

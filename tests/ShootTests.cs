@@ -81,7 +81,7 @@ public class ShootTests : Play {
 		Ready();
 		GameObject keeper = Engine.Find("keeper");
 		Do("swipe 240 100 255 400 0.1", "run 2");
-		Assert.Equal("right", keeper.animation.clip.name);
+		Assert.EndsWith("playing right", Program.Show("keeper"));
 		Assert.InRange(keeper.transform.position.x, 0.2f, 1f);
 	}
 
@@ -97,12 +97,12 @@ public class ShootTests : Play {
 	[Fact]
 	public void AGoalMarksTheCrossWhereItWentIn() {
 		Ready();
-		Do(Straight, "run 1.8");
+		Do(Straight, "run 2");
 		GameObject mark = Engine.Find("goalDoor/Cross/mark");
 		Assert.True(mark.renderer.enabled);
 		Assert.Equal(0f, mark.transform.position.x, 2);
-		Assert.InRange(mark.transform.position.y, 4.5f, 5f);
-		Assert.Equal(19.4f, mark.transform.position.z, 3);
+		Assert.InRange(mark.transform.position.y, 4f, 4.5f);
+		Assert.Equal(20f, mark.transform.position.z, 3);
 	}
 
 	// Wall mode stands getWallNum's players, the others getNormalWallNum's (none below level 3).
