@@ -96,9 +96,10 @@ public class RulesTests : Play {
 			Transform up = target.transform.parent;
 			multipadMover mover = up != null ? up.GetComponent<multipadMover>() : null;
 			if (mover != null) {
+				float edge = mover.limitObj.transform.Find("TR").position.x;
 				x += mover.speed * 1.8f;
-				if (Mathf.Abs(x) > 6f)
-					x = Mathf.Sign(x) * 12f - x;
+				if (Mathf.Abs(x) > edge)
+					x = Mathf.Sign(x) * 2f * edge - x;
 			}
 			int score = mn.currGm.GetScore(), time = 0;
 			Do(Aim(mn, x, height));
