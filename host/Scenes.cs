@@ -103,9 +103,15 @@ public static class Scenes {
 
 		GameObject wall = obj("wall", null, 0f, 0f, 10f);
 		wallPlayer wp = wall.AddComponent<wallPlayer>();
+		// reset stands the players from half the ball's x outward, up to 9 away: room for all five,
+		// each more than 2 from the others.
+		wp.randomXLimit = 9f;
+		wp.randomZLimit = GameStatic.WALL_PLAYER_GAP;
 		wp.PlayerPrefabs = new UnityEngine.Object[] { obj("changfa", null, typeof(Animation)), obj("gt", null, typeof(Animation)) };
-		((GameObject)wp.PlayerPrefabs[0]).SetActive(false);
-		((GameObject)wp.PlayerPrefabs[1]).SetActive(false);
+		foreach (GameObject player in wp.PlayerPrefabs) {
+			box(obj("body", player, 0f, 1f, 0f), 1.6f, 3f, 0.6f, false);
+			player.SetActive(false);
+		}
 
 		GameObject limit = obj("padLimit", null);
 		obj("TL", limit, -6f, 4.5f, 18f);

@@ -57,11 +57,13 @@ public abstract class Play : IDisposable {
 	protected const string Wide = "swipe 240 100 470 700";
 	protected const string AtKeeper = "swipe 240 100 240 420";
 
-	// A swipe that curves the ball to about X across the mouth where the bonuses stand: the game
-	// aims a straight swipe near the middle, and each pixel of sideways drift adds about 0.35.
-	protected string Aim(Main mn, float x, int height) {
-		float drift = (x - 0.18f * mn.ball.transform.position.x) / 0.35f;
-		return "swipe 240 100 " + (240f + drift).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + height + " 0.1";
+	// A swipe that curves the ball to about X where it reaches Z (the bonuses stand at 18, the wall
+	// at 10 to 14): a straight swipe passes Z at b (20 - Z) / 20 for a ball at x b, and each pixel of
+	// sideways drift adds about 0.42 at 18, 0.2 at 12.
+	protected string Aim(Main mn, float x, int height, float z = 18f) {
+		float b = mn.ball.transform.position.x;
+		float drift = (x - b * (20f - z) / 20f) / (0.42f * (float)Math.Pow(z / 18f, 1.75));
+		return "swipe 240 100 " + (240f + drift).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + height + " 0.12";
 	}
 
 	protected string Label(string path) {

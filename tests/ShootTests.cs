@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -105,27 +106,44 @@ public class ShootTests : Play {
 		Assert.Equal(20f, mark.transform.position.z, 3);
 	}
 
-	// Wall mode stands getWallNum's players, the others getNormalWallNum's (none below level 3).
+	// Wall mode stands getWallNum's players, the others getNormalWallNum's (none below level 3), near
+	// the ball's line: a low shot into the nearest plays its hop and is stopped, a miss; a high
+	// straight shot clears them.
 	[Theory]
 	[InlineData(-1, 1, 0)]
 	[InlineData(GameStatic.MODE_WALL, 1, 1)]
 	[InlineData(GameStatic.MODE_WALL, 3, 2)]
-	public void WallPlayersStandPerLevelAndModeAndHopWhenTheBallComesNear(int mode, int level, int standing) {
+	public void WallPlayersStandPerLevelAndModeHopAndStopALowShot(int mode, int level, int standing) {
 		Main mn = Ready(mode);
 		mn.currGm.AddLevel(level - 1);
-		Do(Wide, "run 1.3");
+		Do(Wide, "run 2");
 		wallPlayer wall = Engine.Find("wall").GetComponent<wallPlayer>();
 		GameObject[] players = (GameObject[])typeof(wallPlayer).GetField("members", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wall);
-		GameObject[] up = System.Array.FindAll(players, p => p.activeSelf);
-		Assert.Equal(standing, up.Length);
-		foreach (GameObject p in up) {
-			p.transform.position = mn.ball.transform.position + new Vector3(0f, 0f, 12f);
-			Assert.False(p.animation.isPlaying);
+		for (int shot = 0; shot < 10; shot++) {
+			GameObject[] up = System.Array.FindAll(players, p => p.activeSelf);
+			Assert.Equal(standing, up.Length);
+			if (standing == 0)
+				return;
+			float b = mn.ball.transform.position.x;
+			GameObject near = up.OrderBy(p => Mathf.Abs(p.transform.position.x - b * (20f - p.transform.position.z) / 20f)).First();
+			Vector3 at = near.transform.position;
+			Assert.InRange(at.z, 10f, 14f);
+			Assert.False(near.animation.isPlaying);
+			Do(Aim(mn, at.x, 300, at.z));
+			for (int i = 0; i < 100 && Label(board) == ""; i++)
+				Do("run 0.02");
+			bool stopped = Label(board) == "MISS" && mn.ball.rigidbody.velocity.z < 0f && mn.ball.transform.position.z < at.z;
+			if (stopped) {
+				Assert.StartsWith("hop", near.animation.clip.name);
+				Assert.True(near.animation.isPlaying);
+			}
+			Do("run 2");
+			if (!stopped)
+				continue;
+			Do(Aim(mn, 0f, 450), "run 2.2");
+			Assert.StartsWith("10", Label(board));
+			return;
 		}
-		Do(Straight, "run 0.6");
-		foreach (GameObject p in up) {
-			Assert.True(p.animation.isPlaying);
-			Assert.StartsWith("hop", p.animation.clip.name);
-		}
+		Assert.Fail("no low shot met a wall player");
 	}
 }

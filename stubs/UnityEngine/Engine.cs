@@ -35,17 +35,21 @@ namespace UnityEngine {
 				Console.WriteLine(message);
 		}
 
-		// For the host: an object by its path from a root, through inactive objects too.
+		// For the host: an object by its path from a root, through inactive objects too; of several
+		// with that path, the first active one.
 		public static GameObject Find(string path) {
 			int slash = path.IndexOf('/');
+			GameObject found = null;
 			foreach (GameObject go in objects) {
 				if (go.transform.parent != null || go.name != (slash < 0 ? path : path.Substring(0, slash)))
 					continue;
 				Transform t = slash < 0 ? go.transform : go.transform.Find(path.Substring(slash + 1));
-				if (t != null)
+				if (t != null && t.gameObject.activeInHierarchy)
 					return t.gameObject;
+				if (found == null && t != null)
+					found = t.gameObject;
 			}
-			return null;
+			return found;
 		}
 
 		public static void RegisterScene(string name, Action build) {
