@@ -57,12 +57,16 @@ public abstract class Play : IDisposable {
 	protected const string Wide = "swipe 240 100 470 700";
 	protected const string AtKeeper = "swipe 240 100 240 420";
 
+	// Where a straight swipe passes Z: about b (20 - Z) / 20 for a ball at x b.
+	protected float Passes(Main mn, float z) {
+		return mn.ball.transform.position.x * (20f - z) / 20f;
+	}
+
 	// A swipe that curves the ball to about X where it reaches Z (the bonuses stand at 18, the wall
-	// at 10 to 14): a straight swipe passes Z at b (20 - Z) / 20 for a ball at x b, and each pixel of
-	// sideways drift adds about 0.42 at 18, 0.2 at 12.
+	// at 10 to 14): each pixel of sideways drift from the straight line adds about 0.42 at 18, 0.2
+	// at 12.
 	protected string Aim(Main mn, float x, int height, float z = 18f) {
-		float b = mn.ball.transform.position.x;
-		float drift = (x - b * (20f - z) / 20f) / (0.42f * (float)Math.Pow(z / 18f, 1.75));
+		float drift = (x - Passes(mn, z)) / (0.42f * (float)Math.Pow(z / 18f, 1.75));
 		return "swipe 240 100 " + (240f + drift).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + height + " 0.12";
 	}
 

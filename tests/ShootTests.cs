@@ -124,8 +124,7 @@ public class ShootTests : Play {
 			Assert.Equal(standing, up.Length);
 			if (standing == 0)
 				return;
-			float b = mn.ball.transform.position.x;
-			GameObject near = up.OrderBy(p => Mathf.Abs(p.transform.position.x - b * (20f - p.transform.position.z) / 20f)).First();
+			GameObject near = up.OrderBy(p => Mathf.Abs(p.transform.position.x - Passes(mn, p.transform.position.z))).First();
 			Vector3 at = near.transform.position;
 			Assert.InRange(at.z, 10f, 14f);
 			Assert.False(near.animation.isPlaying);
