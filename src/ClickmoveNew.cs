@@ -136,7 +136,7 @@ public class ClickmoveNew : MonoBehaviour {
 			
 			float deltaXrotation = (endPos.x - beginPos.x)/Screen.width;
 			float speed = (endPos.y)/Screen.height;
-			Vector3 newSpeed = new Vector3((endPos.x - beginPos.x)/Screen.width,(endPos.y - beginPos.y*Screen.height)/Screen.height,0);
+			Vector3 newSpeed = new Vector3((endPos.x - beginPos.x)/Screen.width,(endPos.y - beginPos.y)/Screen.height,0);
 			
 			float forceZ = distanceTotal * speedDivide * forceAddition;
 			
@@ -192,7 +192,7 @@ public class ClickmoveNew : MonoBehaviour {
 			
 			float deltaXrotation = (endPos.x - beginPos.x)/Screen.width;
 			float speed = (endPos.y)/Screen.height;
-			Vector3 newSpeed = new Vector3((endPos.x - beginPos.x)/Screen.width,(endPos.y - beginPos.y*Screen.height)/Screen.height,0);
+			Vector3 newSpeed = new Vector3((endPos.x - beginPos.x)/Screen.width,(endPos.y - beginPos.y)/Screen.height,0);
 			
 			float forceZ = distanceTotal * speedDivide * forceAddition;
 			

@@ -146,6 +146,7 @@ public class Main : MonoBehaviour {
 		
 		
 		cg = goalDoor.GetComponentInChildren<crossGenerator>();
+		gs = goalDoor.GetComponentInChildren<goalShoot>();
 		gk = GameObject.Find("keeper").GetComponent<goalKeeper>();
 		scoreHit = GameObject.Find("ArcadeHittest").GetComponent<InitScoreHitCheck>();
 		wp = GameObject.Find("wall").GetComponent<wallPlayer>();
@@ -260,6 +261,7 @@ public class Main : MonoBehaviour {
 		ball.rigidbody.velocity = new Vector3(0,0,0);
 		
 		triggered = false;
+		gs.HasGoal = false;
 		blockTriggered = false;
 		
 		

@@ -115,6 +115,7 @@ public class Mode_Online : GameModeBasic , IGameMode
 		if (currTimeLeft <= 0 ) {
 			currTimeLeft = 0;
 			mn.reset();
+			return;
 		}
 		currTimeLeft--;
 	}

@@ -64,6 +64,7 @@ public class Mode_Timed : GameModeBasic , IGameMode
 		if (currTimeLeft <= 0 ) {
 			currTimeLeft = 0;
 			mn.reset();
+			return;
 		}
 		currTimeLeft--;
 	}

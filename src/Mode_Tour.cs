@@ -95,6 +95,7 @@ public class Mode_Tour : GameModeBasic, IGameMode
 		if (currTimeLeft <= 0 ) {
 			currTimeLeft = 0;
 			mn.reset();
+			return;
 		}
 		currTimeLeft--;
 	}

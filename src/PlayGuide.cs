@@ -13,6 +13,7 @@ public class PlayGuide : MonoBehaviour {
 	public void checkActive() {
 		if (GuideChecked()) {
 			exitGuide();
+			return;
 		}
 
 		gameObject.SetActive(true);

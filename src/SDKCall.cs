@@ -73,6 +73,7 @@ public class SDKCall {
 		 obj.Call("manualExit");
 	}
 	void showAdPage() {
+		if (Application.platform!=RuntimePlatform.Android) return;
 		Debug.Log("show ad page");
 		obj.Call("showAdPage");
 	}

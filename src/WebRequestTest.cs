@@ -16,11 +16,13 @@ public	class WebRequestTest {
 		objWebRequest.Timeout = 2000;		
 		objWebRequest.Accept = "/*";				
 		HttpWebResponse objWebResponse =(HttpWebResponse)objWebRequest.GetResponse();		
-		StreamReader   sr =  new  StreamReader(objWebResponse.GetResponseStream());		
-		string    myStr   =  sr.ReadToEnd();		
-	
-		objWebResponse.Close();
-		return myStr;
+		try {
+			StreamReader   sr =  new  StreamReader(objWebResponse.GetResponseStream());		
+			string    myStr   =  sr.ReadToEnd();		
+			return myStr;
+		} finally {
+			objWebResponse.Close();
+		}
 		
 	}
 }

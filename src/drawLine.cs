@@ -22,7 +22,7 @@ public class drawLine : MonoBehaviour {
 	void Update () {
 	
 		if( i < 300){ 
-			mLine.SetPosition(i, Input.mousePosition);
+			mLine.SetPosition(i++, Input.mousePosition);
 		}
 	}
 }

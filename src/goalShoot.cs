@@ -23,8 +23,9 @@ public class goalShoot : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider ball){
-		if( ball.tag == "ball"){
-			// There is no hasGoal check, so every entry by a ball-tagged collider adds a goal.
+		if( ball.tag == "ball" && !hasGoal){
+			// One goal a shot: Main's reset clears hasGoal for the next.
+			hasGoal = true;
 			mn.goal++;
 			mn.triggered = true;
 			

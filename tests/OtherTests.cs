@@ -60,9 +60,11 @@ public class OtherTests : Play {
 	}
 
 	// Clickmove is off, so the ball moves by ClickmoveNew's kick alone.
-	[Fact]
-	public void ClickmoveNewKicksFromBelowTheLineToFrameDelayPast() {
-		Main mn = Ready();
+	[Theory]
+	[InlineData(RuntimePlatform.WindowsEditor)]
+	[InlineData(RuntimePlatform.IPhonePlayer)]
+	public void ClickmoveNewKicksFromBelowTheLineToFrameDelayPast(RuntimePlatform platform) {
+		Main mn = Ready(-1, platform);
 		GameObject cam = Camera.main.gameObject;
 		cam.GetComponent<Clickmove>().enabled = false;
 		ClickmoveNew cn = cam.AddComponent<ClickmoveNew>();
@@ -72,13 +74,20 @@ public class OtherTests : Play {
 		// Last point below 240: (160, 220); five steps past the crossing: (340, 580).
 		Assert.Equal(180f / 480f * 10f, mn.ball.rigidbody.velocity.x, 3);
 		Assert.Equal(580f / 800f * 20f, cn.TargetPoint.y, 3);
+		// The spin leans as the swipe: up 360 of 800 for 180 of 480 across.
+		Vector3 spin = mn.ball.rigidbody.angularVelocity;
+		Assert.Equal(360f / 800f / (180f / 480f), spin.y / spin.x, 3);
 	}
 
 	[Fact]
 	public void DrawLineFollowsTheMouse() {
 		Load("Main");
-		Do("run 0.1", "swipe 10 20 300 400");
-		Assert.Equal(new Vector3(300f, 400f, 0f), Camera.main.GetComponent<LineRenderer>().GetPosition(0));
+		Do("swipe 10 20 300 400");
+		LineRenderer line = Camera.main.GetComponent<LineRenderer>();
+		// One point a frame: the drag's ten steps from its start.
+		Assert.Equal(new Vector3(10f, 20f, 0f), line.GetPosition(0));
+		Assert.Equal(new Vector3(155f, 210f, 0f), line.GetPosition(5));
+		Assert.Equal(new Vector3(300f, 400f, 0f), line.GetPosition(10));
 	}
 
 	[Theory]
