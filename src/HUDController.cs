@@ -73,7 +73,7 @@ public class HUDController : MonoBehaviour {
 		if (on)
 		{
 			print ("onRound");
-			if (GameManager.GetInstance ().currMode != 7)
+			if (GameManager.GetInstance ().currMode != GameStatic.MODE_BREAKPASS)
 			{
 				return;
 			}
@@ -161,8 +161,8 @@ public class HUDController : MonoBehaviour {
 
 		int currMode = GameManager.GetInstance().currMode;
 		// The tour target widgets appear only in mode 3.
-		TL_2nd.gameObject.SetActive(currMode == 3);
-		targetLabel.gameObject.SetActive(currMode == 3);
+		TL_2nd.gameObject.SetActive(currMode == GameStatic.MODE_TOUR);
+		targetLabel.gameObject.SetActive(currMode == GameStatic.MODE_TOUR);
 
 		setAd();		
 	}
@@ -205,16 +205,16 @@ public class HUDController : MonoBehaviour {
 		// currMode.
 		switch (GameManager.GetInstance().lastMode)
 		{
-		case 1:
+		case GameStatic.MODE_TIMED:
 			spName = "ba_timed";
 			break;
-		case 3:
+		case GameStatic.MODE_TOUR:
 			spName = "ba_tour";
 			break;
-		case 2:
+		case GameStatic.MODE_WALL:
 			spName = "ba_wall";
 			break;
-		case 4:
+		case GameStatic.MODE_ONESHOT:
 			spName = "ba_oneshot";
 			break;
 		}
@@ -288,14 +288,14 @@ public class HUDController : MonoBehaviour {
 
 		// Mode 7 shows the round panel instead of the summary. Every other mode except 6 leaves
 		// without changes.
-		if (GameManager.GetInstance ().currMode == 7)
+		if (GameManager.GetInstance ().currMode == GameStatic.MODE_BREAKPASS)
 		{
 			OnRound(true);
 			roundSprite.spriteName = "next_level.jpg";
 			return;
 		}
 
-		if (GameManager.GetInstance ().currMode != 6) return;
+		if (GameManager.GetInstance ().currMode != GameStatic.MODE_OVER) return;
 		
 		// Shows the pause menu without the Continue button.
 		showPause (false,false);
@@ -347,11 +347,11 @@ public class HUDController : MonoBehaviour {
 	public void OnPause ()
 	{
 		// Toggle: mode 5 means paused, and lastMode keeps the mode to return to.
-		bool pauseOn = (GameManager.GetInstance ().currMode == 5);
+		bool pauseOn = (GameManager.GetInstance ().currMode == GameManager.PAUSE);
 		if (!pauseOn)
 		{
 			GameManager.GetInstance ().lastMode = GameManager.GetInstance ().currMode;
-			GameManager.GetInstance ().currMode = 5;
+			GameManager.GetInstance ().currMode = GameManager.PAUSE;
 		}
 		else
 		{
@@ -378,7 +378,7 @@ public class HUDController : MonoBehaviour {
 	{
 		// The mode is restored before the resets so they run in a play mode, not in summary (6) or
 		// pause (5).
-		if (GameManager.GetInstance ().currMode == 6)
+		if (GameManager.GetInstance ().currMode == GameStatic.MODE_OVER)
 		{
 			
 			GameManager.GetInstance ().currMode = GameManager.GetInstance ().lastMode;
@@ -393,7 +393,7 @@ public class HUDController : MonoBehaviour {
 		showPause (true);
 
 
-		if (GameManager.GetInstance ().currMode == 5)
+		if (GameManager.GetInstance ().currMode == GameManager.PAUSE)
 		{
 			GameManager.GetInstance ().currMode = GameManager.GetInstance ().lastMode;
 		}
@@ -408,7 +408,7 @@ public class HUDController : MonoBehaviour {
 	public void OnMenu ()
 	{
 		GameManager.GetInstance ().lastMode = GameManager.GetInstance ().currMode;
-		GameManager.GetInstance ().currMode = 9;
+		GameManager.GetInstance ().currMode = GameManager.UI;
 
 		Global.GetInstance ().loadName = GameStatic.INTRO_UI;
 		Application.LoadLevel (Global.GetInstance ().loadName);
@@ -423,7 +423,7 @@ public class HUDController : MonoBehaviour {
 	{
 		// Forces tour mode before the resets, then hides the round panel and restores the play
 		// HUD.
-		GameManager.GetInstance ().currMode = 3;
+		GameManager.GetInstance ().currMode = GameStatic.MODE_TOUR;
 		mn.currGm.reset ();
 		mn.reset ();
 
@@ -466,12 +466,12 @@ public class HUDController : MonoBehaviour {
 		int currMode = GameManager.GetInstance().currMode;
 		// Modes 1 and 3 count time and modes 2 and 4 count balls. Other modes leave the limit text
 		// unchanged.
-		if (currMode == 1 || currMode == 3)
+		if (currMode == GameStatic.MODE_TIMED || currMode == GameStatic.MODE_TOUR)
 		{
 			limit.text = mn.currGm.GetTimeLeft().ToString();
 			warningEff(limit);
 		}
-		else if (currMode == 2 || currMode == 4)
+		else if (currMode == GameStatic.MODE_WALL || currMode == GameStatic.MODE_ONESHOT)
 		{
 			limit.text = mn.currGm.GetBallLeft().ToString();
 		}
@@ -525,7 +525,7 @@ public class HUDController : MonoBehaviour {
 		{
 			int currMode = GameManager.GetInstance ().currMode;
 			// Escape is ignored on the summary and round screens; otherwise it toggles pause.
-			if ((currMode == 6) || (currMode == 7)) return;
+			if ((currMode == GameStatic.MODE_OVER) || (currMode == GameStatic.MODE_BREAKPASS)) return;
 			OnPause();
 		}
 	}

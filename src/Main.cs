@@ -389,12 +389,12 @@ public class Main : MonoBehaviour {
 		}
 		// Mode 6 is set by gameEnd and mode 5 freezes time. Only the other modes run the shot
 		// checks below.
-		if (GameManager.GetInstance().currMode == 6) {
+		if (GameManager.GetInstance().currMode == GameStatic.MODE_OVER) {
 		}
-		else if (GameManager.GetInstance().currMode == 5) {
+		else if (GameManager.GetInstance().currMode == GameManager.PAUSE) {
 			Time.timeScale = 0f;
 		}
-		else if (GameManager.GetInstance().currMode == 9) {
+		else if (GameManager.GetInstance().currMode == GameManager.UI) {
 			Time.timeScale = 1f;
 		}
 		else {

@@ -69,7 +69,7 @@ public class Mode_Aracde : GameModeBasic,IGameMode {
 	/// </summary>
 	public void gameEnd() {
 		GameManager.GetInstance().lastMode = GameManager.GetInstance().currMode;
-		GameManager.GetInstance().currMode = 6;
+		GameManager.GetInstance().currMode = GameStatic.MODE_OVER;
 	}
 	
 	public void reset() {

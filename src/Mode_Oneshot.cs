@@ -153,7 +153,7 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 	
 	public void gameEnd() {
 		GameManager.GetInstance().lastMode = GameManager.GetInstance().currMode;
-		GameManager.GetInstance().currMode = 6;
+		GameManager.GetInstance().currMode = GameStatic.MODE_OVER;
 	}
 	
 	int IGameMode.GetScore() {

@@ -137,7 +137,7 @@ public class Mode_Online : GameModeBasic , IGameMode
 			GameManager.GetInstance().currMode = GameStatic.MODE_OVER;
 		}
 		else
-			GameManager.GetInstance().currMode = 8;
+			GameManager.GetInstance().currMode = GameManager.WAITING;
 	}
 	int[] getMultiRate() {
 		int [] rateMap = new int[2];

@@ -40,7 +40,7 @@ public class ScoreBoard : MonoBehaviour {
 		if (str == "MISS")
 		{
 			label.gameObject.GetComponent<UIWidget>().color = Color.red;
-		}else if (GameManager.GetInstance().currMode == 1) {
+		}else if (GameManager.GetInstance().currMode == GameStatic.MODE_TIMED) {
 			label.gameObject.GetComponent<UIWidget>().color = startColor;
 		}
 		else

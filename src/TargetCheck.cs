@@ -48,7 +48,7 @@ public class TargetCheck : MonoBehaviour {
 			}
 			setStyle( true);
 			mn.basePt = scoreValue;
-			if(GameManager.GetInstance().currMode != 3)mn.bonusTime += timeBonus;
+			if(GameManager.GetInstance().currMode != GameStatic.MODE_TOUR)mn.bonusTime += timeBonus;
 			mn.triggered = true;
 		}
 	}

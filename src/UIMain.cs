@@ -33,7 +33,7 @@ public class UIMain : MonoBehaviour {
         label = Popup.GetComponentInChildren<UILabel>();
         abort = Popup.GetComponentInChildren<UIButton>();
 
-        GameManager.GetInstance ().currMode = 9;
+        GameManager.GetInstance ().currMode = GameManager.UI;
 		btnplay = gameObject.transform.FindChild("Panel_Mode/Extra/PlayButton").GetComponent<UIButton>();
 		invPanel = gameObject.transform.FindChild("Incoming").GetComponent<UIPanel>();
 
@@ -131,7 +131,7 @@ public class UIMain : MonoBehaviour {
         hidePopup();
 		isStarting = true;
 		Debug.Log("noAccept & startGame");
-		GameManager.GetInstance().currMode = 4;
+		GameManager.GetInstance().currMode = GameStatic.MODE_ONESHOT;
 		startGame();
 
 
@@ -151,7 +151,7 @@ public class UIMain : MonoBehaviour {
                 hidePopup();
                 isStarting = true;
 				MonoBehaviour.print("auto accept & start");
-				GameManager.GetInstance().currMode = 4;
+				GameManager.GetInstance().currMode = GameStatic.MODE_ONESHOT;
 				startGame();
 
 

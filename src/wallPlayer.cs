@@ -84,7 +84,7 @@ public class wallPlayer : MonoBehaviour {
 			levelVal = 1;
 		}
 
-		int wallPlayerValue = GameManager.GetInstance().currMode == 2 ? LevelController.getWallNum(levelVal) : LevelController.getNormalWallNum (levelVal);
+		int wallPlayerValue = GameManager.GetInstance().currMode == GameStatic.MODE_WALL ? LevelController.getWallNum(levelVal) : LevelController.getNormalWallNum (levelVal);
 		
 		
 		// Players spread to the ball's side. For example, ball x -6 gives ballX -3 and signVal -1,
