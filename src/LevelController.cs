@@ -70,7 +70,7 @@ public class LevelController : MonoBehaviour {
 	/// reached.
 	/// </summary>
 	public static int[] parseLevel(int score, int currLevel) {
-		int[] idx = new int[2];
+		int[] progress = new int[2];
 		
 		int Cap = 0;
 		
@@ -78,10 +78,10 @@ public class LevelController : MonoBehaviour {
 			Cap += i * GameStatic.LV_BASE_EXP;
 		}
 		
-		idx[0] = Cap - score;
-		idx[1] = Cap;
+		progress[0] = Cap - score;
+		progress[1] = Cap;
 		
-		return idx;
+		return progress;
 	}
 
 	// Update is called once per frame

@@ -295,10 +295,10 @@ public class Main : MonoBehaviour {
 		if (mode == GameStatic.MODE_TOUR || mode >= 5)
 			return;
 		
-		int[] bb = LevelController.parseLevel(currGm.GetScore(), currGm.GetCurrLevel());
+		int[] progress = LevelController.parseLevel(currGm.GetScore(), currGm.GetCurrLevel());
 		
 		// At most one level per shot, even if the score passed several thresholds.
-		if (bb[0] <= 0) {
+		if (progress[0] <= 0) {
 			currGm.AddLevel(1);
 			hud.playLevelUp();
 			gk.initAbility();
