@@ -269,8 +269,7 @@ public class HUDController : MonoBehaviour {
 
 
 		const int PRE_MODE = -1;
-		int temp = GameManager.GetInstance().lastMode;
-		string currGame = boardId[temp + PRE_MODE];
+		string currGame = boardId[GameManager.GetInstance().lastMode + PRE_MODE];
 
 		if (!playController.Authenticated)
 		{

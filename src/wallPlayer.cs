@@ -30,8 +30,7 @@ public class wallPlayer : MonoBehaviour {
 		
 		hopped = new BetterList<bool> ();
 
-		// Fixed at 5 slots, so WALL_PLAYER_MAX must not exceed 5.
-		members = new GameObject[5];
+		members = new GameObject[GameStatic.WALL_PLAYER_MAX];
 
 		Quaternion rot = transform.rotation;
 		Vector3 pos = transform.position;
