@@ -45,19 +45,19 @@ public class Mode_Aracde : GameModeBasic,IGameMode {
 	/// 1.
 	/// </summary>
 	private void multiPadSetActive (GameObject pads,bool active) {
-		multipadMover a = pads.GetComponent<multipadMover>();
+		multipadMover mm = pads.GetComponent<multipadMover>();
 		
-		a.Pads[0].SetActive(false);
-		a.Pads[1].SetActive(false);
+		mm.Pads[0].SetActive(false);
+		mm.Pads[1].SetActive(false);
 		
-		a.gameObject.SetActive(active);
+		mm.gameObject.SetActive(active);
 		
 		if (!active)
 			return;
 		
 		int idx = Random.Range(0, 2);
 		
-		a.Pads[idx].SetActive(true);
+		mm.Pads[idx].SetActive(true);
 	}
 	
 	private void loadHistory() {
@@ -88,13 +88,13 @@ public class Mode_Aracde : GameModeBasic,IGameMode {
 	/// Box02.
 	/// </summary>
 	public void gameInit() {
-		GameObject hit01 = GameObject.Find("TargetBoard");
-		hit01.SetActive(false);
+		GameObject targetBoard = GameObject.Find("TargetBoard");
+		targetBoard.SetActive(false);
 		
-		GameObject hit02 = GameObject.Find("multiplys");
+		GameObject multiPads = GameObject.Find("multiplys");
 		
-		foreach(Transform t in hit02.GetComponentsInChildren<Transform>()) {
-			if (t.gameObject == hit02)
+		foreach(Transform t in multiPads.GetComponentsInChildren<Transform>()) {
+			if (t.gameObject == multiPads)
 				continue;
 			
 			if (t.gameObject.name == "Label")
@@ -106,13 +106,13 @@ public class Mode_Aracde : GameModeBasic,IGameMode {
 			t.gameObject.GetComponent<multiplePad>().init();
 		}
 		
-		hit02.SetActive(false);
+		multiPads.SetActive(false);
 		
 		GameObject tBonus = GameObject.Find("TimeBonus");
 		tBonus.SetActive(false);
 		
 		hitBlock = GameObject.Find("ArcadeHittest");
-		bonusList = new GameObject[]{hit01, hit02};
+		bonusList = new GameObject[]{targetBoard, multiPads};
 		reset();
 	}
 	

@@ -29,17 +29,17 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 	}
 	
 	private void multiPadSetActive (int padIdx, bool active) {
-		multipadMover a = bonusList[0].GetComponent<multipadMover>();
+		multipadMover mm = bonusList[0].GetComponent<multipadMover>();
 		
-		a.Pads[0].SetActive(false);
-		a.Pads[1].SetActive(false);
+		mm.Pads[0].SetActive(false);
+		mm.Pads[1].SetActive(false);
 		
-		a.gameObject.SetActive(active);
+		mm.gameObject.SetActive(active);
 		
 		if (!active)
 			return;
 		
-		a.Pads[padIdx].SetActive(true);
+		mm.Pads[padIdx].SetActive(true);
 	}
 	
 	
@@ -82,23 +82,23 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 	/// data[1] is used as a pad index, so it must be 0 or 1.
 	/// </summary>
 	private void showMultiPad(int[] data) {
-		multipadMover a = bonusList[1].GetComponent<multipadMover>();
+		multipadMover mm = bonusList[1].GetComponent<multipadMover>();
 		
 		
 		if (data[0] == 0) {
 			
-			a.Pads[0].SetActive(false);
-			a.Pads[1].SetActive(false);
+			mm.Pads[0].SetActive(false);
+			mm.Pads[1].SetActive(false);
 			
-			a.gameObject.SetActive(false);
+			mm.gameObject.SetActive(false);
 		}
 		else {
-			a.Pads[0].SetActive(false);
-			a.Pads[1].SetActive(false);
+			mm.Pads[0].SetActive(false);
+			mm.Pads[1].SetActive(false);
 			
-			a.gameObject.SetActive(true);
+			mm.gameObject.SetActive(true);
 			
-			a.Pads[data[1]].SetActive(true);
+			mm.Pads[data[1]].SetActive(true);
 		} 
 		
 	}
@@ -108,13 +108,13 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 	/// deactivated. Children named "Label" get no pad.
 	/// </summary>
 	public void gameInit() {
-		GameObject hit01 = GameObject.Find("TargetBoard");
-		hit01.SetActive(false);
+		GameObject targetBoard = GameObject.Find("TargetBoard");
+		targetBoard.SetActive(false);
 		
-		GameObject hit02 = GameObject.Find("multiplys");
+		GameObject multiPads = GameObject.Find("multiplys");
 		
-		foreach(Transform t in hit02.GetComponentsInChildren<Transform>()) {
-			if (t.gameObject == hit02)
+		foreach(Transform t in multiPads.GetComponentsInChildren<Transform>()) {
+			if (t.gameObject == multiPads)
 				continue;
 			
 			if (t.gameObject.name == "Label")
@@ -126,7 +126,7 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 			t.gameObject.GetComponent<multiplePad>().init();
 		}
 		
-		hit02.SetActive(false);
+		multiPads.SetActive(false);
 		mn = Camera.main.GetComponent<Main>();
 		wp = GameObject.Find("wall").GetComponent<wallPlayer>();
 		
@@ -136,7 +136,7 @@ public class Mode_Oneshot : GameModeBasic,IGameMode {
 		hitBlock = GameObject.Find("ArcadeHittest");
 		// Order matters: [0] is the target board and [1] the multiplier pads, as newShot and
 		// showMultiPad index them.
-		bonusList = new GameObject[]{hit01, hit02, wp.gameObject};
+		bonusList = new GameObject[]{targetBoard, multiPads, wp.gameObject};
 		reset();
 	}
 	
